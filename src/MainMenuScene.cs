@@ -44,10 +44,7 @@ public class MainMenuScene : MonoBehaviour {
 		// Scene index 1 must be the gameplay scene in the build settings.
 		Application.LoadLevel(1);	
 	}
-	/// <summary>
-	/// Not public, so UI buttons cannot bind to this directly.
-	/// </summary>
-	void Exitbutton()
+	public void Exitbutton()
 	{
 		
 		ExitDialoge.SetActive(true);
@@ -60,7 +57,7 @@ public class MainMenuScene : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot(click);
 		Application.Quit();
 	}
-	void On_noClick()
+	public void On_noClick()
 	{
 		isActive =false;
 		GetComponent<AudioSource>().PlayOneShot(click);
