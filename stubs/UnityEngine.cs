@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static List<Action> scenes = new();
 		public static List<Touch> touches = new();
 		public static bool quit;
-		public const float Step = 0.02f;
+		const float Step = 0.02f;
 		internal static List<GameObject> objects = new();
 		internal static int level, next = -1, frame;
 		static List<(MonoBehaviour b, IEnumerator e, int wake)> routines = new();
