@@ -108,7 +108,7 @@ namespace UnityEngine {
 		internal bool destroyed;
 		internal List<Component> components = new();
 		internal override bool alive => !destroyed;
-		internal bool Active => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.Active);
+		internal bool Active => activeSelf && (transform.parent == null || transform.parent.gameObject.Active);
 
 		public GameObject(string name) {
 			this.name = name;
