@@ -108,7 +108,7 @@ public static class Game {
 		var car = Make("Car", root, -1.25f, -4);
 		lanes = root.AddComponent<LineManager>();
 		lanes.lineswitch = new[] { head.AddComponent<Lineswitcher>(), car.AddComponent<Lineswitcher>() };
-		engine = head.AddComponent<TriggerPoints>();
+		ui = engine = head.AddComponent<TriggerPoints>();
 
 		var hurdles = new[] { Hurdle(-1.25f, 1.5f), Hurdle(1.5f, -1.25f) };
 		spawners = new[] { (0, 30, 1), (0, 65, 1), (100, 50, 3) }.Select(s => {
@@ -121,16 +121,13 @@ public static class Game {
 		}).ToArray();
 
 		var canvas = Make("Canvas");
-		ui = canvas.AddComponent<UiManager>();
 		dialogs = new[] { Make("PauseDialog", canvas), Make("GameOverDialog", canvas) };
 		texts = new[] { "Score", "Coins", "Best" }.Select(n => Make(n, canvas).AddComponent<Text>()).ToArray();
-		foreach (var u in new[] { ui, engine }) {
-			u.PauseDialog = dialogs[0];
-			u.GameOverDialog = dialogs[1];
-			(u._score, u._totalcoins, u._bestscore) = (texts[0], texts[1], texts[2]);
-			u.coingrab = new AudioClip { name = "coin" };
-			u._blastsound = new AudioClip { name = "blast" };
-		}
+		engine.PauseDialog = dialogs[0];
+		engine.GameOverDialog = dialogs[1];
+		(engine._score, engine._totalcoins, engine._bestscore) = (texts[0], texts[1], texts[2]);
+		engine.coingrab = new AudioClip { name = "coin" };
+		engine._blastsound = new AudioClip { name = "blast" };
 		foreach (var d in dialogs) d.SetActive(false);
 	}
 

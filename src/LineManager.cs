@@ -16,6 +16,7 @@ public class LineManager : MonoBehaviour {
 				if (Input.touchCount > 0) {
 					if (Input.GetTouch (0).phase == TouchPhase.Began) {
 						firstpos = Input.GetTouch (0).position;
+						deltapos = Vector2.zero;
 					}
 					// Only the last Moved phase counts, so the swipe direction comes from where
 					// the finger was last, not where it started.
@@ -23,8 +24,7 @@ public class LineManager : MonoBehaviour {
 						deltapos = (Input.GetTouch (0).position - firstpos);
 					}
 					if (Input.GetTouch (0).phase == TouchPhase.Ended) {
-						// A tap with no movement leaves deltapos at zero (or at the last swipe's
-						// value), so it counts as a left swipe.
+						// A tap with no movement leaves deltapos at zero, so it counts as a left swipe.
 						if (deltapos.x > 0) {
 							Switch_line_right ();
 						} else {

@@ -4,7 +4,8 @@ public class TriggerPoints : UiManager {
 
 	AudioSource _audiosource;
 	// Use this for initialization
-	void Start () {
+	protected override void Start () {
+		base.Start ();
 		_audiosource=gameObject.AddComponent<AudioSource>();
 	}
 	

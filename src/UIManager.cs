@@ -7,7 +7,7 @@ public class UiManager : MonoBehaviour {
 	public Text _bestscore,_totalcoins,_score;
 	public int totalstars,_totalsession;
 	// Use this for initialization
-	void Start () {
+	protected virtual void Start () {
 			// Resets the static flags left over from the last run, because scene reloads keep
 			// static values.
 			GameConstants.isGamepaused=false;
