@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 public static class Game {
 	public static MainMenuScene menu;
-	public static UiManager ui;
 	public static TriggerPoints engine;
 	public static Waypoints train;
 	public static LineManager lanes;
@@ -19,8 +18,8 @@ public static class Game {
 			["no"] = () => menu.On_noClick(), ["rate"] = () => menu.Button_Rateus(), ["more"] = () => menu.MoreAppsLink(),
 		},
 		new() {
-			["pause"] = () => ui.Show_pause_dialog(), ["resume"] = () => ui.Click_resume_button(),
-			["restart"] = () => ui.Click_restart_button(), ["menu"] = () => ui.Click_menu_button(),
+			["pause"] = () => engine.Show_pause_dialog(), ["resume"] = () => engine.Click_resume_button(),
+			["restart"] = () => engine.Click_restart_button(), ["menu"] = () => engine.Click_menu_button(),
 		},
 	};
 
@@ -108,7 +107,7 @@ public static class Game {
 		var car = Make("Car", root, -1.25f, -4);
 		lanes = root.AddComponent<LineManager>();
 		lanes.lineswitch = new[] { head.AddComponent<Lineswitcher>(), car.AddComponent<Lineswitcher>() };
-		ui = engine = head.AddComponent<TriggerPoints>();
+		engine = head.AddComponent<TriggerPoints>();
 
 		var hurdles = new[] { Hurdle(-1.25f, 1.5f), Hurdle(1.5f, -1.25f) };
 		spawners = new[] { (0, 30, 1), (0, 65, 1), (100, 50, 3) }.Select(s => {
