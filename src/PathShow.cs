@@ -8,8 +8,7 @@ public class PathShow : MonoBehaviour {
 		// Runs only in the editor. GetComponentsInChildren also returns this transform, which the
 		// name filter drops, along with any child that shares its name.
 		Nodes = transform.GetComponentsInChildren<Transform> ();
-		GameObject temp = transform.gameObject;
-		Transform[] Waypoints = System.Array.FindAll (Nodes, child => child.name != temp.name);
+		Transform[] Waypoints = System.Array.FindAll (Nodes, child => child.name != name);
 
 		Gizmos.color = Color.red;
 		
