@@ -24,8 +24,8 @@ public class Lineswitcher : MonoBehaviour {
 		}
 	}
 
-	public void Switch_lane(Swipeposition temp)
+	public void Switch_lane(Swipeposition position)
 	{
-		swipeposition = temp;
+		swipeposition = position;
 	}
 }
